@@ -342,11 +342,12 @@ namespace UnityEngine
 				}
 				body.transform.position = new Vector3(p.x, y, p.z);
 			}
-			foreach (Collider2D a in boxes)
-				foreach (Collider2D b in boxes.Where(b => b != a && Touch(a, b)))
-					if (a.isTrigger && b.rigidbody2D != null) a.gameObject.SendMessage("OnTriggerStay2D", b);
-					else if (!a.isTrigger && !b.isTrigger && (a.rigidbody2D ?? b.rigidbody2D) != null)
-						a.gameObject.SendMessage("OnCollisionStay2D", new Collision2D { gameObject = b.gameObject });
+			foreach (Collider2D a in boxes.Where(a => !a.isTrigger))
+				foreach (Collider2D b in boxes.Where(b => b != a && !b.isTrigger && (a.rigidbody2D ?? b.rigidbody2D) != null && Touch(a, b)))
+					a.gameObject.SendMessage("OnCollisionStay2D", new Collision2D { gameObject = b.gameObject });
+			foreach (Collider2D a in boxes.Where(a => a.isTrigger))
+				foreach (Collider2D b in boxes.Where(b => b != a && b.rigidbody2D != null && Touch(a, b)))
+					a.gameObject.SendMessage("OnTriggerStay2D", b);
 		}
 
 		static bool Touch(Collider2D a, Collider2D b)

@@ -182,7 +182,7 @@ public class GameTests
 	[Theory]
 	[InlineData("homeBtn", 5, "HomeScene", 5)]
 	[InlineData("restartBtn", 5, "GameScene", 5)]
-	[InlineData("nextBtn", 5, "GameScene", 6)]
+	[InlineData("nextBtn", 45, "GameScene", 46)]
 	[InlineData("nextBtn", 46, "GameScene", 1)]
 	public void EndOfLevelButtonsOpenTheirScene(string button, int level, string scene, int levelAfter)
 	{
