@@ -105,11 +105,7 @@ namespace UnityEngine
 		// Reaches the method of that name that any of the object's components declares, private ones too.
 		public void SendMessage(string methodName, object value = null)
 		{
-			foreach (Component c in components.ToArray())
-			{
-				MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				m?.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-			}
+			foreach (Component c in components.ToArray()) Engine.Send(c, methodName, value);
 		}
 
 		public static GameObject Find(string name) => Engine.Active().FirstOrDefault(g => g.name == name);
@@ -305,10 +301,10 @@ namespace UnityEngine
 			loadScene(Application.loadedLevelName);
 		}
 
-		static void Send(MonoBehaviour b, string message)
+		internal static void Send(Component c, string message, object value = null)
 		{
-			MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			m?.Invoke(b, null);
+			MethodInfo m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			m?.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
 		}
 
 		// Runs a coroutine to its next yield; a destroyed object's coroutines stop.
