@@ -138,7 +138,7 @@ public class GameTests
 	{
 		Play("click playBtn", "click 1");
 		for (int i = 0; i < 3; i++) Play("click spawner", "wait 1.2");
-		Assert.False(Blocks().Any(b => b.isLineTouched));
+		Assert.DoesNotContain(Blocks(), b => b.isLineTouched);
 		Assert.Equal("1", Text("CheeseText"));
 		Play("click spawner");
 		for (int i = 0; i < 100 && Text("CheeseText") != "0"; i++) Play("wait 0.02");
