@@ -103,7 +103,7 @@ public static class Program
 					var level = Add<levelBtnClick_Script_NGUI>("" + (i + 1), x, y);
 					level.gameObject.AddComponent<UISprite>().spriteName = "lockPlate";
 					level.gameObject.AddComponent<UIButton>().onClick = level.playLevel;
-					level.coins = new[] { Make("coin", level.gameObject, x - 0.3f, y + 0.3f), Make("coin", level.gameObject, x, y + 0.3f), Make("coin", level.gameObject, x + 0.3f, y + 0.3f) };
+					level.coins = Enumerable.Range(-1, 3).Select(k => Make("coin", level.gameObject, x + 0.3f * k, y + 0.3f)).ToArray();
 					level.woodLabel = Add<UILabel>("wood", x, y - 0.3f, level.gameObject).gameObject;
 					level.btnClickSound = click;
 				}
@@ -136,7 +136,7 @@ public static class Program
 				(viewport.topLeft, viewport.bottomRight) = (Make("topLeft", null, -5, 5).transform, Make("bottomRight", null, 5, 0).transform);
 				break;
 			case "LevelComplateScene":
-				Add<GameOverManager>("gameOver").coins = new[] { Make("coin1", null, -1, 1), Make("coin2", null, 0, 1), Make("coin3", null, 1, 1) };
+				Add<GameOverManager>("gameOver").coins = Enumerable.Range(1, 3).Select(k => Make("coin" + k, null, k - 2, 1)).ToArray();
 				Button("homeBtn", -2, -2);
 				Button("restartBtn", 0, -2);
 				Button("nextBtn", 2, -2);
