@@ -26,7 +26,9 @@ public class GameOverManager : MonoBehaviour {
 		}
 
 		//saving total coin count
-		PlayerPrefs.SetInt(""+GameManager.levelNo,totalCoinsEarned);
+		if(PlayerPrefs.GetInt(""+GameManager.levelNo)<totalCoinsEarned){
+			PlayerPrefs.SetInt(""+GameManager.levelNo,totalCoinsEarned);
+		}
 
 		//saving total woods count used in the current level if the level is already completed with less woods or first time play
 		if(PlayerPrefs.GetInt("woodsIn"+GameManager.levelNo)==0){

@@ -46,6 +46,8 @@ public class LineCountManager : MonoBehaviour {
 		if(totalCheese >= GameManager.totalCheeseCount[GameManager.levelNo-1]){
 
 			StartCoroutine(Wait());
+		}else{
+			StopAllCoroutines();
 		}
 	}
 

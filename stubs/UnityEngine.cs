@@ -138,6 +138,8 @@ namespace UnityEngine
 			Engine.Resume(c);
 			return c;
 		}
+
+		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 	}
 
 	public class Transform : Component, IEnumerable
@@ -262,7 +264,7 @@ namespace UnityEngine
 		public static bool quit;
 		internal static string nextScene;
 		internal static readonly List<GameObject> destroyed = new List<GameObject>();
-		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static float time;
 
 		internal static IEnumerable<GameObject> Active() => scene.Where(g => g.activeSelf);

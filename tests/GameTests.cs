@@ -145,8 +145,11 @@ public class GameTests
 		cheeseScript top = Blocks().Single(b => b.isLineTouched);
 		top.setCheese(true);
 		Assert.False(top.isLineTouched);
-		Play("wait 1.4");
+		Play("wait 0.1");
 		Assert.Equal(("GameScene", "1", 4), (Application.loadedLevelName, Text("CheeseText"), GameManager.totalUsedCheese));
+		foreach (cheeseScript b in Blocks()) b.setCheese(false);
+		Play("wait 1.5");
+		Assert.Equal("GameScene", Application.loadedLevelName);
 		Play("wait 0.1");
 		Assert.Equal("LevelComplateScene", Application.loadedLevelName);
 	}
@@ -160,12 +163,13 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(7, 3, 7)]
-	[InlineData(8, 2, 8)]
-	[InlineData(12, 2, 10)]
-	[InlineData(13, 1, 10)]
-	public void CoinsFollowTheLevelsMinimumAndTheLowestCountIsKept(int used, int coins, int best)
+	[InlineData(7, 3, 3, 7)]
+	[InlineData(8, 2, 2, 8)]
+	[InlineData(12, 2, 2, 10)]
+	[InlineData(13, 1, 2, 10)]
+	public void CoinsFollowTheLevelsMinimumAndTheBestIsKept(int used, int coins, int savedCoins, int best)
 	{
+		PlayerPrefs.SetInt("1", 2);
 		PlayerPrefs.SetInt("woodsIn1", 10);
 		GameManager.totalUsedCheese = used;
 		StartScene("LevelComplateScene", 1);
@@ -176,7 +180,7 @@ public class GameTests
 		Assert.Null(Find("coin2"));
 		Play("wait 0.4");
 		Assert.Equal(coins, new[] { "coin1", "coin2", "coin3" }.Count(n => Find(n) != null));
-		Assert.Equal((coins, best), (PlayerPrefs.GetInt("1"), PlayerPrefs.GetInt("woodsIn1")));
+		Assert.Equal((savedCoins, best), (PlayerPrefs.GetInt("1"), PlayerPrefs.GetInt("woodsIn1")));
 	}
 
 	[Theory]
