@@ -22,7 +22,7 @@ public class LevelManager : MonoBehaviour {
 
 	private void loadLevel(){
 		// levelNo is 1-based, and levels must be listed in level order.
-		GameObject level = (GameObject)Instantiate(levels[GameManager.levelNo-1], levels[GameManager.levelNo-1].transform.position, levels[GameManager.levelNo-1].transform.rotation);
+		Instantiate(levels[GameManager.levelNo-1], levels[GameManager.levelNo-1].transform.position, levels[GameManager.levelNo-1].transform.rotation);
 	}
 
 }

@@ -31,7 +31,7 @@ public class moveManager : MonoBehaviour {
             StartCoroutine(Wait());
         }
         if (canSwitch) {
-            GameObject tempObject =  Instantiate(freshCheeseBlock, custumObject.transform.position, custumObject.transform.rotation) as GameObject;
+            Instantiate(freshCheeseBlock, custumObject.transform.position, custumObject.transform.rotation);
             if (PlayerPrefs.GetInt("isSoundOn") == 0) {
                 AudioSource.PlayClipAtPoint(btnClickSound, Camera.main.transform.position);
             }
