@@ -144,22 +144,22 @@ namespace UnityEngine
 
 	public class Transform : Component, IEnumerable
 	{
-		Vector3 at;
-		Transform up;
+		Vector3 worldPosition;
+		Transform parentTransform;
 		readonly List<Transform> children = new List<Transform>();
 		public Quaternion rotation;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
 		public Vector3 position
 		{
-			get => at;
-			set { foreach (Transform child in children) child.position += value - at; at = value; }
+			get => worldPosition;
+			set { foreach (Transform child in children) child.position += value - worldPosition; worldPosition = value; }
 		}
 
 		public Transform parent
 		{
-			get => up;
-			set { up?.children.Remove(this); up = value; value?.children.Add(this); }
+			get => parentTransform;
+			set { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); }
 		}
 
 		public IEnumerator GetEnumerator() => children.GetEnumerator();
